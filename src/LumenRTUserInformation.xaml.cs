@@ -1,0 +1,92 @@
+using System;
+using System.Linq;
+using WixInstallBA;
+using LumenRTExtension.Properties;
+using System.Windows.Controls;
+using System.Windows;
+namespace LumenRTExtension
+{
+    /// <summary>
+    /// Interaction logic for LumenRTUserInformation.xaml
+    /// </summary>
+    public partial class LumenRTUserInformation : UserControlBase
+    {
+        UserInfoViewModel _userInfoViewModel;
+        public LumenRTUserInformation()
+        {
+            _userInfoViewModel = new UserInfoViewModel();
+            InitializeComponent();
+            this.DataContext = _userInfoViewModel;
+            
+        }
+    }
+
+    /// <summary>
+    /// Supplies the user and organisation names for the information page. Edits are written to the
+    /// LumenRTUserName and LumenRTCompanyName installer variables.
+    /// </summary>
+    public class UserInfoViewModel : SetupNotifyPropertyChanged
+    {
+        private string _userName = string.Empty;
+        private string _companyName = string.Empty;
+
+        public UserInfoViewModel()
+        {
+        }
+
+        public string UserName
+        {
+            // Always returns the UserName environment variable, or null when it is undefined. The
+            // installer variable is written only when the setter runs.
+            get
+            {
+                _userName = Environment.GetEnvironmentVariable("UserName");
+                return _userName;
+            }
+            set
+            {
+                WixInstallBA.WixInstallBA.SetupModel.SetStringVariable("LumenRTUserName", value);
+                _userName = value;
+                OnPropertyChanged("UserName");
+            }
+        }
+
+        public string CompanyName
+        {
+            // Same as UserName, but reads USERDOMAIN.
+            get
+            {
+                _companyName = Environment.GetEnvironmentVariable("USERDOMAIN");
+                return _companyName;
+            }
+            set
+            {
+                WixInstallBA.WixInstallBA.SetupModel.SetStringVariable("LumenRTCompanyName", value);
+                _companyName = value;
+                OnPropertyChanged("CompanyName");
+            }
+        }
+
+        /// <summary>
+        /// Same lookup as InstallDirectorySettings.CompanyProduct_Title.
+        /// </summary>
+        public string CompanyProduct_Title
+        {
+            get
+            {
+                string companyproduct = null;
+                string dir = WixInstallBA.WixInstallBA.SetupModel.ExpandStringVariables(WixInstallBA.WixInstallBA.SetupModel.SafeStringVariable("LumenRTInstallDirectory"));
+                foreach (var item in WixInstallBA.WixInstallBA.SetupViewModel.CompanionProductsList)
+                {
+                    if (!string.IsNullOrEmpty(dir) && dir.Contains(item.gFeatureViewModel.Name))
+                    {
+                        companyproduct = item.gFeatureViewModel.Name;
+                        return companyproduct;
+                    }
+                }
+                return "";
+            }
+
+        }
+    }
+}
