@@ -27,8 +27,8 @@ namespace LumenRTExtension
     /// </summary>
     public class UserInfoViewModel : SetupNotifyPropertyChanged
     {
-        private string _userName = string.Empty;
-        private string _companyName = string.Empty;
+        private string _userName = Environment.GetEnvironmentVariable("UserName");
+        private string _companyName = Environment.GetEnvironmentVariable("USERDOMAIN");
 
         public UserInfoViewModel()
         {
@@ -36,11 +36,10 @@ namespace LumenRTExtension
 
         public string UserName
         {
-            // Always returns the UserName environment variable, or null when it is undefined. The
-            // installer variable is written only when the setter runs.
+            // Starts as the UserName environment variable (null when it is undefined), then holds what
+            // the user typed. The installer variable is written only when the setter runs.
             get
             {
-                _userName = Environment.GetEnvironmentVariable("UserName");
                 return _userName;
             }
             set
@@ -53,10 +52,9 @@ namespace LumenRTExtension
 
         public string CompanyName
         {
-            // Same as UserName, but reads USERDOMAIN.
+            // Same as UserName, but starts as USERDOMAIN.
             get
             {
-                _companyName = Environment.GetEnvironmentVariable("USERDOMAIN");
                 return _companyName;
             }
             set

@@ -74,6 +74,8 @@ namespace LumenRTExtension.Tests
             var user = new UserInfoViewModel();
             var raised = new List<string>();
             user.PropertyChanged += (s, e) => raised.Add(e.PropertyName);
+            Assert.Equal("Ada", user.UserName);
+            Assert.Equal("Works", user.CompanyName);
 
             user.UserName = "Grace";
             user.CompanyName = "Navy";
@@ -81,8 +83,8 @@ namespace LumenRTExtension.Tests
             Assert.Equal("Grace", Model.SafeStringVariable("LumenRTUserName"));
             Assert.Equal("Navy", Model.SafeStringVariable("LumenRTCompanyName"));
             Assert.Equal(new[] { "UserName", "CompanyName" }, raised);
-            Assert.Equal("Ada", user.UserName);
-            Assert.Equal("Works", user.CompanyName);
+            Assert.Equal("Grace", user.UserName);
+            Assert.Equal("Navy", user.CompanyName);
         }
     }
 }
