@@ -72,14 +72,12 @@ namespace LumenRTExtension
         {
             get
             {
-                string companyproduct = null;
                 string dir = WixInstallBA.WixInstallBA.SetupModel.ExpandStringVariables(WixInstallBA.WixInstallBA.SetupModel.SafeStringVariable("LumenRTInstallDirectory"));
                 foreach (var item in WixInstallBA.WixInstallBA.SetupViewModel.CompanionProductsList)
                 {
                     if (!string.IsNullOrEmpty(dir) && dir.Contains(item.gFeatureViewModel.Name))
                     {
-                        companyproduct = item.gFeatureViewModel.Name;
-                        return companyproduct;
+                        return item.gFeatureViewModel.Name;
                     }
                 }
                 return "";
