@@ -91,15 +91,14 @@ namespace LumenRTExtension
             }
             set
             {
-                  string dir = value;
                 // The trailing-backslash test runs before CheckIfPathIsValid so that case gets its
                 // own message. A rejected value is never stored, and the variable keeps its last
                 // accepted path.
-                if (dir.EndsWith(@"\"))
+                if (value.EndsWith(@"\"))
                 {
                     InvalidInstallProgramFilesDirectoryText = LumenRTExtension.Properties.Resources.InvalidPath;
                 }
-                else if (!WixInstallBA.WixInstallBA.CheckIfPathIsValid(dir))
+                else if (!WixInstallBA.WixInstallBA.CheckIfPathIsValid(value))
                 {
                     InvalidInstallProgramFilesDirectoryText = LumenRTExtension.Properties.Resources.Error_SpecialCharactersNotAllowed;
                 }
@@ -108,7 +107,7 @@ namespace LumenRTExtension
                      // Only an accepted path clears the error, updates the variable and raises the
                      // change.
                      InvalidInstallProgramFilesDirectoryText = string.Empty;
-                    WixInstallBA.WixInstallBA.SetupModel.SetStringVariable("LumenRTInstallDirectory", dir);
+                    WixInstallBA.WixInstallBA.SetupModel.SetStringVariable("LumenRTInstallDirectory", value);
                     OnPropertyChanged("InstallDirectoryText");
 
                 }
@@ -133,20 +132,18 @@ namespace LumenRTExtension
             }
             set
             {
-                string dir = value;
-               
-                if (dir.EndsWith(@"\"))
+                if (value.EndsWith(@"\"))
                 {
                     InvalidInstallDocDirectoryText = LumenRTExtension.Properties.Resources.InvalidPath;
                 }
-                else if (!WixInstallBA.WixInstallBA.CheckIfPathIsValid(dir))
+                else if (!WixInstallBA.WixInstallBA.CheckIfPathIsValid(value))
                 {
                     InvalidInstallDocDirectoryText = LumenRTExtension.Properties.Resources.Error_SpecialCharactersNotAllowed;
                 }
                 else
                 {
                     InvalidInstallDocDirectoryText = string.Empty;
-                    WixInstallBA.WixInstallBA.SetupModel.SetStringVariable("LumenRTDocumentDirectory", dir);
+                    WixInstallBA.WixInstallBA.SetupModel.SetStringVariable("LumenRTDocumentDirectory", value);
                     OnPropertyChanged("DocPathDirectoryText");
 
                 }
@@ -171,20 +168,18 @@ namespace LumenRTExtension
             }
             set
             {
-                string dir = value;
-
-                if (dir.EndsWith(@"\"))
+                if (value.EndsWith(@"\"))
                 {
                     InvalidInstallUserDocDirectoryText = LumenRTExtension.Properties.Resources.InvalidPath;
                 }
-                else if (!WixInstallBA.WixInstallBA.CheckIfPathIsValid(dir))
+                else if (!WixInstallBA.WixInstallBA.CheckIfPathIsValid(value))
                 {
                     InvalidInstallUserDocDirectoryText = LumenRTExtension.Properties.Resources.Error_SpecialCharactersNotAllowed;
                 }
                 else
                 {
                     InvalidInstallUserDocDirectoryText = string.Empty;
-                    WixInstallBA.WixInstallBA.SetupModel.SetStringVariable("LumenRTUserDocumentDirectory", dir);
+                    WixInstallBA.WixInstallBA.SetupModel.SetStringVariable("LumenRTUserDocumentDirectory", value);
                     OnPropertyChanged("UserDocPathDirectoryText");
 
                 }
